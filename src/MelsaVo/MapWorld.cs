@@ -20,6 +20,10 @@ namespace MelsaVo
 
         public void CheckOpenState()
         {
+            foreach (MapLevelGroup item in levelGroups)
+            {
+                item.InitializeNumberStars();
+            }
         }
 
         public void OnEnable()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Linq;
+using System.Globalization;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -62,6 +63,55 @@ namespace MelsaVo
             }
         }
         #endregion
+    }
+
+
+    [System.Serializable]
+    public class Currency
+    {
+        [Space]
+        [SerializeField] private CurrencyTypes type;
+        [Space]
+        [SerializeField] private int count;
+
+        #region Properties
+        public CurrencyTypes Type
+        {
+            get
+            {
+                return type;
+            }
+
+            set
+            {
+                type = value;
+            }
+        }
+
+        public int Count
+        {
+            get
+            {
+                return count;
+            }
+
+            set
+            {
+                count = value;
+            }
+        }
+        #endregion
+
+        public Currency(CurrencyTypes type, int count)
+        {
+            Type = type;
+            Count = count;
+        }
+    }
+
+    public enum CurrencyTypes
+    {
+        Coins
     }
 
     #endregion
@@ -146,6 +196,35 @@ namespace MelsaVo
             TimeToAvailability = timeToAvailability;
             TimeOfReceipt = timeOfReceipt;
         }
+    }
+
+    #endregion
+    #region Affects
+
+    /// <summary>
+    /// Unity's serializer does not keep DateTime (see DailyBonusData), so the lifetime is kept as
+    /// text, written in ru-RU.
+    /// </summary>
+    [System.Serializable]
+    public class Affect
+    {
+        [Space]
+        [SerializeField] private string lifeTimeInString = DateTime.Now.ToString(CultureInfo.CreateSpecificCulture("ru-RU"));
+
+        #region Properties
+        public string LifeTimeInString
+        {
+            get
+            {
+                return lifeTimeInString;
+            }
+
+            set
+            {
+                lifeTimeInString = value;
+            }
+        }
+        #endregion
     }
 
     #endregion
@@ -248,8 +327,69 @@ namespace MelsaVo
         }
     }
 
+
+    public enum LevelStates
+    {
+        Open,
+        Available,
+        Passed
+    }
+
+    [System.Serializable]
+    public class GameplayCardState
+    {
+    }
+
     #endregion
     #region Profile
+
+    [System.Serializable]
+    public class AchievedObject
+    {
+        [Space]
+        [SerializeField] private int id;
+        [Space]
+        [SerializeField] private bool achieved;
+
+        #region Properties
+        public int Id
+        {
+            get
+            {
+                return id;
+            }
+
+            set
+            {
+                id = value;
+            }
+        }
+
+        public bool Achieved
+        {
+            get
+            {
+                return achieved;
+            }
+
+            set
+            {
+                achieved = value;
+            }
+        }
+        #endregion
+
+        public AchievedObject(int id, bool achieved)
+        {
+            Id = id;
+            Achieved = achieved;
+        }
+    }
+
+    [System.Serializable]
+    public class TrophyData
+    {
+    }
 
     [System.Serializable]
     public class ProfileData
@@ -659,6 +799,191 @@ namespace MelsaVo
         #endregion
     }
 
+
+    /// <summary>
+    /// The player's progress: its ProfileData and its levels, from Game's MinimalLevel to
+    /// MaximumLevel. The levels are made on first use, so a profile made before Game wakes does not
+    /// read it.
+    /// </summary>
+    [System.Serializable]
+    public class Profile
+    {
+        [Space]
+        [SerializeField] private ProfileData profileData = new ProfileData();
+        [Space]
+        [SerializeField] private List<LevelData> levelsData;
+
+        #region Properties
+        public ProfileData ProfileData
+        {
+            get
+            {
+                return profileData;
+            }
+
+            set
+            {
+                profileData = value;
+            }
+        }
+
+        // In a new profile the first level is open and available and the rest are closed.
+        private List<LevelData> LevelsData
+        {
+            get
+            {
+                if (levelsData == null)
+                {
+                    levelsData = new List<LevelData>();
+
+                    for (int i = Game.Instance.MinimalLevel; i <= Game.Instance.MaximumLevel; i++)
+                    {
+                        bool first = i == Game.Instance.MinimalLevel;
+                        levelsData.Add(new LevelData(i, 0, first, first, false));
+                    }
+                }
+
+                return levelsData;
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// Null for an id outside the game's levels.
+        /// </summary>
+        public LevelData GetLevelData(int id)
+        {
+            return LevelsData.Find(x => x.Id == id);
+        }
+
+        public void SetLevelData(int id, int starsCount, bool isOpen, bool isAvailable, bool isPassed)
+        {
+            LevelData levelData = GetLevelData(id);
+
+            levelData.StarsCount = starsCount;
+            levelData.IsOpen = isOpen;
+            levelData.IsAvailable = isAvailable;
+            levelData.IsPassed = isPassed;
+        }
+
+        public int GetMaximumOpenLevel()
+        {
+            return LevelsData.Where(x => x.IsOpen).Max(x => x.Id);
+        }
+
+        public int GetMaximumAvailableLevel()
+        {
+            return LevelsData.Where(x => x.IsAvailable).Max(x => x.Id);
+        }
+
+        public void SetCurrentLevel(int id)
+        {
+            ProfileData.CurrentLevel = id;
+        }
+
+        public int GetCurrentLevel()
+        {
+            return ProfileData.CurrentLevel;
+        }
+
+        /// <summary>
+        /// The level after the current one becomes open, available and current; past the last
+        /// level nothing changes.
+        /// </summary>
+        public void IncreaseLevel()
+        {
+            LevelData levelData = GetLevelData(GetCurrentLevel() + 1);
+
+            if (levelData != null)
+            {
+                levelData.IsOpen = true;
+                levelData.IsAvailable = true;
+                SetCurrentLevel(levelData.Id);
+            }
+        }
+
+        public void AddCurrency(CurrencyTypes type, int count)
+        {
+            Currency currency = ProfileData.Currencies.Find(x => x.Type == type);
+
+            if (currency == null)
+            {
+                currency = new Currency(type, 0);
+                ProfileData.Currencies.Add(currency);
+            }
+
+            currency.Count += count;
+        }
+
+        /// <summary>
+        /// True once the world's ship has been shown.
+        /// </summary>
+        public bool GetWorldAnim(int world)
+        {
+            return ProfileData.WorldAnim.Contains(world);
+        }
+
+        public void SetWorldAnim(int world)
+        {
+            if (!GetWorldAnim(world))
+            {
+                ProfileData.WorldAnim.Add(world);
+            }
+        }
+
+        public AchievedObject GetDialogsShowedStateWithId(int id)
+        {
+            return GetAchievedObject(ProfileData.DialogsShowedStates, id);
+        }
+
+        public void SetDialogsShowedStateWithId(int id, bool value)
+        {
+            SetAchievedObject(ProfileData.DialogsShowedStates, id, value);
+        }
+
+        public AchievedObject GetComicsShowedStateWithId(int id)
+        {
+            return GetAchievedObject(ProfileData.ComicsShowedStates, id);
+        }
+
+        public void SetComicsShowedStateWithId(int id, bool value)
+        {
+            SetAchievedObject(ProfileData.ComicsShowedStates, id, value);
+        }
+
+        public AchievedObject GetTutorialPagesOnMapStatesWithId(int id)
+        {
+            return GetAchievedObject(ProfileData.TutorialPagesOnMapShowedStates, id);
+        }
+
+        public void SetTutorialPagesOnMapStatesWithId(int id, bool value)
+        {
+            SetAchievedObject(ProfileData.TutorialPagesOnMapShowedStates, id, value);
+        }
+
+        /// <summary>
+        /// An id with no entry yet reads as not achieved.
+        /// </summary>
+        private AchievedObject GetAchievedObject(List<AchievedObject> states, int id)
+        {
+            return states.Find(x => x.Id == id) ?? new AchievedObject(id, false);
+        }
+
+        private void SetAchievedObject(List<AchievedObject> states, int id, bool value)
+        {
+            AchievedObject state = states.Find(x => x.Id == id);
+
+            if (state == null)
+            {
+                states.Add(new AchievedObject(id, value));
+            }
+            else
+            {
+                state.Achieved = value;
+            }
+        }
+    }
+
     #endregion
     #region Profiles
 
@@ -1044,6 +1369,24 @@ namespace MelsaVo
             DisableAutoClick = disableAutoClick;
             Emoji = emojiType;
         }
+    }
+
+    public enum DialogAnimations
+    {
+        None
+    }
+
+    public enum EmojiType
+    {
+        None
+    }
+
+    #endregion
+    #region Audio
+
+    public enum AudioKey
+    {
+        Click1
     }
 
     #endregion
