@@ -123,7 +123,7 @@ namespace MelsaVo
 
             // The comic is marked as shown as soon as it opens, even if the player never reaches
             // the end.
-            ProfilesController.Instance.CurrentProfile.SetComicsShowedStateWithId(Index, true);
+            ProfilesController.Instance.CurrentProfile?.SetComicsShowedStateWithId(Index, true);
         }
 
         /// <summary>

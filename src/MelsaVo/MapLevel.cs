@@ -66,7 +66,7 @@ namespace MelsaVo
 
             ClosedStateObject.SetActive(!LevelData.IsOpen);
             OpenStateObject.SetActive(LevelData.IsOpen);
-            
+            AvailableStateObject.SetActive(LevelData.IsAvailable);
             PassedStateObject.SetActive(LevelData.IsOpen && LevelData.IsPassed);
 
             for (int i = 0; i < StarsObjects.Count; i++)

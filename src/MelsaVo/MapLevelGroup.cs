@@ -73,16 +73,15 @@ namespace MelsaVo
         }
 
         /// <summary>
-        /// IsOpen is only ever set true here and never cleared, so a group stays open for this
-        /// object's life once seen open.
+        /// IsOpen follows the open state saved for the level with the same Id.
         /// </summary>
         public void InitializeNumberStars()
         {
             LevelData levelData = ProfilesController.Instance.CurrentProfile.GetLevelData(Id);
 
+            IsOpen = levelData.IsOpen;
             if (levelData.IsOpen == true)
             {
-                IsOpen = true;
                 switch (levelData.StarsCount)
                 {
                     case 0:
