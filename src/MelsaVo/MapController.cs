@@ -248,7 +248,7 @@ namespace MelsaVo
 
         public void EnableItems(bool value)
         {
-            StoreController.Instance.EnableStoryWindow(value);
+            StoreController.Instance.EnableStoreWindow(value);
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace MelsaVo
             Instance = this;
         }
 
-        public void EnableStoryWindow(bool value)
+        public void EnableStoreWindow(bool value)
         {
             StoreWindow.SetActive(value);
         }
