@@ -108,10 +108,10 @@ namespace MelsaVo
             }
 
             NumberStars.text = Id.ToString();
-            InitialzieState(IsOpen);
+            InitializeState(IsOpen);
         }
 
-        public void InitialzieState(bool value)
+        public void InitializeState(bool value)
         {
             OpenState.SetActive(value);
         }
