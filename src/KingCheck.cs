@@ -23,10 +23,7 @@ public class KingCheck : MonoBehaviour
     /// </summary>
     void Update()
     {
-        var parameter = kingCardEffect.CurrentEffectParameter;
-
-
-        switch (parameter)
+        switch (kingCardEffect.CurrentEffectParameter)
         {
             case 1: jaletObj.SetActive(false); break;
             case 4: qeenObj.SetActive(false); break;
